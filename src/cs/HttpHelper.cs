@@ -6,6 +6,11 @@ namespace renmenex.cs
 {
     public class HttpHelper
     {
+        static HttpHelper()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         /// <summary>
         /// Http POST请求(UTF-8)
         /// </summary>
