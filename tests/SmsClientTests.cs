@@ -92,9 +92,12 @@ public class SmsClientTests
     [Fact]
     public void PostWithEncoding()
     {
-        platform(100);
+        string url = platform(100);
         info res = read(HttpHelper.post(manager.TEMPLATE, "sms_template_code=SMS_0001", "utf-8"));
         Assert.Equal("您的验证码是${code},5分钟内有效。", Assert.Single(res.data.templates).content);
+        HttpHelper.post(url + "handset/reply", "mobile=13800138000&content=收到", "utf-8");
+        result r = Assert.Single(read(SmsClient.receive("GET", "")).data.receives);
+        Assert.Equal(("13800138000", "收到"), (r.receiveMobile, r.content));
     }
 
     [Fact]

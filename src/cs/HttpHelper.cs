@@ -49,9 +49,9 @@ namespace renmenex.cs
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
             Stream myRequestStream = request.GetRequestStream();
-            StreamWriter myStreamWriter = new StreamWriter(myRequestStream, Encoding.GetEncoding("gb2312"));
-            myStreamWriter.Write(postDataStr);
-            myStreamWriter.Close();
+            byte[] buf = Encoding.GetEncoding(encodeName).GetBytes(postDataStr);
+            myRequestStream.Write(buf, 0, buf.Length);
+            myRequestStream.Close();
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
             Stream myResponseStream = response.GetResponseStream();
             StreamReader myStreamReader = new StreamReader(myResponseStream, Encoding.GetEncoding(encodeName));

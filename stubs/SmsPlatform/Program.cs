@@ -52,7 +52,7 @@ namespace renmenex.stubs
         void serve(HttpListenerContext c)
         {
             HttpListenerRequest req = c.Request;
-            var p = HttpUtility.ParseQueryString(req.HttpMethod == "POST" ? new StreamReader(req.InputStream).ReadToEnd() : req.Url.Query);
+            var p = HttpUtility.ParseQueryString(req.HttpMethod == "POST" ? new StreamReader(req.InputStream, new System.Text.UTF8Encoding(), false).ReadToEnd() : req.Url.Query);
             string mobile = p["mobile"], content = p["content"], error = null;
             Dictionary<string, object> data = new Dictionary<string, object>();
             switch (req.Url.AbsolutePath)
